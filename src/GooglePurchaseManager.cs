@@ -58,7 +58,7 @@ public class GooglePurchaseManager : MonoBehaviour
         Debug.Log(itemID);
 
 		// 보유 Cynonix 증가...
-		PlayMng.GetInstance.m_MyBow.addCynoNix( nCynonix ) ;
+		PlayMng.GetInstance.m_MyBow.addQBig( nCynonix ) ;
 	}
 	
 }

@@ -48,7 +48,17 @@ public class PlayMng : MonoBehaviour
         eFINAL_WIN,
     };
 
+    public enum SelectLeague
+    {
+        Easy = 0,
+        Normal,
+        Hard,
+    };
+
     public static PlayMng m_Instance = null;
+
+    public SelectLeague m_SelectLeague = SelectLeague.Normal;
+    public bool isBonusETC = false;
 
     public PLAY_MODE m_PlayMode = PLAY_MODE.eTOURNAMENT_MODE;
     
@@ -291,7 +301,7 @@ public class PlayMng : MonoBehaviour
                         TouchPhaseEnum phase;
                         if (TouchManager.GetTouchPhase(0, out phase))
                         {
-                            if (phase == TouchPhaseEnum.Began)
+                            if (phase == TouchPhaseEnum.BEGAN)
                             {
                                 m_bOtherPlayerSkip = true;
                                 // A touch doubles the speed of the rival's shot. Releasing the

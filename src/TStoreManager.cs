@@ -69,7 +69,7 @@ public class TStoreManager : MonoBehaviour
         Debug.Log(itemID);
 
         // 보유 Cynonix 증가...
-        PlayMng.GetInstance.m_MyBow.addCynoNix(nCynonix);
+        PlayMng.GetInstance.m_MyBow.addQBig(nCynonix);
     }
 
     public void onError(string errCode)

@@ -86,7 +86,7 @@ public class uiChallengeResult : MonoBehaviour
 			get_cynoNix = m_GetCynoNixMax;
 		}
 
-		PlayMng.GetInstance.m_MyBow.addCynoNix( get_cynoNix );
+		PlayMng.GetInstance.m_MyBow.addQBig( get_cynoNix );
 
 		m_GetCynoNixVal.Text = string.Format("{0:N0}", get_cynoNix);
 

@@ -36,8 +36,8 @@ public class BowInfo : ItemInfo
 	{
 		UIListItemContainer ct = UIMng.GetInstance.m_scShop.m_SelectBow.GetComponent<UIListItemContainer>();
 		ItemInfo itemInfo = (ItemInfo)ct.Data;
-		itemInfo.m_State.RemoveBit( (uint)ITEM_STATE.eSELECT );
-		m_State.InsertBit( (uint)ITEM_STATE.eSELECT );
+		itemInfo.m_State.RemoveBit( (uint)uiShopItem.ITEM_STATE.eEQUIP );
+		m_State.InsertBit( (uint)uiShopItem.ITEM_STATE.eEQUIP );
 
  		PlayMng.GetInstance.m_MyBow.setBow(this);
 		return;

@@ -1,6 +1,18 @@
 using UnityEngine;
 using System.Text;
 
+/// <summary>
+/// The id of the prompt that the message box shows; eventYes acts on it.
+/// </summary>
+public enum MESSAGE_BOX_ID
+{
+	eEXIT = 0,
+	eRETURN = 1,
+	ePURCHASE_SCHEMA,
+	ePURCHASE_BOW,
+	ePURCHASE_CYNONIX,
+}
+
 public class uiMessageBox : MonoBehaviour
 {
 	//---------------------------------------
@@ -60,8 +72,8 @@ public class uiMessageBox : MonoBehaviour
 			case (int)MESSAGE_BOX_ID.ePURCHASE_BOW:
 				if (m_SelectItem != null)
 				{
-					PlayMng.GetInstance.m_MyBow.addCynoNix(-m_SelectItem.m_CynoNix);
-					m_SelectItem.m_State.InsertBit( (uint)ITEM_STATE.eUSABLE);
+					PlayMng.GetInstance.m_MyBow.addQBig(-m_SelectItem.m_QBig);
+					m_SelectItem.m_State.InsertBit( (uint)uiShopItem.ITEM_STATE.eBUY);
 					UIMng.GetInstance.m_scShop.equipItem(m_SelectItem);
 				}
 				break;
@@ -140,6 +152,6 @@ public class uiMessageBox : MonoBehaviour
 		AndroidManager.AndroidCall("flurry_logEvent", new object[] { m_sbTemp.ToString() });
 		Debug.Log(itemID);
 
-		PlayMng.GetInstance.m_MyBow.addCynoNix(getCynoNix);
+		PlayMng.GetInstance.m_MyBow.addQBig(getCynoNix);
 	}
 }

@@ -25,6 +25,10 @@ public class UIMng : MonoBehaviour
     public GameObject m_Shop;
     public GameObject m_Purchase;
 
+    public XmlWrapper m_Xml_SelectGame = new XmlWrapper("SelectGame.xml");
+    public XmlWrapper m_Xml_SelectLeague = new XmlWrapper("SelectLeague.xml");
+    public XmlWrapper m_Xml_BonusSelectLeague = new XmlWrapper("BonusSelectLeague.xml");
+
     /// <summary>
     /// Indexed by ARCHER_TYPE. The ninth entry serves KOREA_BOSS_ARCHER, so both tables need 9
     /// entries.

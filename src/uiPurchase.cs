@@ -66,7 +66,7 @@ public class uiPurchase : MonoBehaviour{
 					m_sbTemp.Length = 0;
 					// Example: button 2 gives "Are you pay 9.99$ for charge 50000 Qbig?".
 					m_sbTemp.AppendFormat("Are you pay {0}$ for charge {1} Qbig?", price.ToString(), count.ToString());
-					UIMng.GetInstance.showModalBox(m_sbTemp.ToString(), (int)UIMng.MODALTYPE.eOK_CANCEL, null);
+					UIMng.GetInstance.showModalBox(m_sbTemp.ToString(), (int)MESSAGE_BOX_ID.ePURCHASE_CYNONIX, null);
 					Debug.Log(m_sbTemp.ToString());
 					break;
 				}

@@ -103,13 +103,13 @@ public class uiShopItem : MonoBehaviour {
 					Debug.Log("buy?");
 					if(PlayMng.GetInstance.m_MyBow.m_QBig < selectItem.m_QBig)
 					{
-						UIMng.GetInstance.showModalBox("Charge QBig?", (int)UIMng.MODALTYPE.eOK, null);
+						UIMng.GetInstance.showModalBox("Charge QBig?", (int)MESSAGE_BOX_ID.ePURCHASE_SCHEMA, null);
 					}
 					else
 					{
 						// The item is passed to the modal box, which is expected to reach onYes on
 						// confirm.
-						UIMng.GetInstance.showModalBox("Buy Item?", (int)UIMng.MODALTYPE.eYES_NO, selectItem);
+						UIMng.GetInstance.showModalBox("Buy Item?", (int)MESSAGE_BOX_ID.ePURCHASE_BOW, selectItem);
 						Debug.Log(this.gameObject.name);
 					}
 				}

@@ -15,7 +15,7 @@ public class uiStageReady : MonoBehaviour {
 		UIMng.GetInstance.m_PanelMng.Dismiss();
 		CameraMng.GetInstance.PlayCameraAni("CameraSceneStart");
 		
-		if(PlayMng.GetInstance.m_PlayMode == PlayMng.PLAY_MODE.eSINGLE)
+		if(PlayMng.GetInstance.m_PlayMode == PlayMng.PLAY_MODE.eTOURNAMENT_MODE)
 		{
 			m_Player.gameObject.GetComponent<SpriteIndexing>().m_Index = (int)PlayMng.GetInstance.getMyArcher();
 			m_Other.gameObject.GetComponent<SpriteIndexing>().m_Index = (int)PlayMng.GetInstance.getOtherArcher();

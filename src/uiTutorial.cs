@@ -9,13 +9,13 @@ public class uiTutorial : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Marks the tutorial as seen for the current mode: bit 1 single, bit 2 other modes.
+	/// Marks the tutorial as seen for the current mode: bit 1 tournament, bit 2 challenge.
 	/// </summary>
 	void eventTutorialEnd(ref POINTER_INFO ptr){
 		if(ptr.evt == POINTER_INFO.INPUT_EVENT.TAP){
 			Debug.Log("eventTutorialEnd - TAP");
 			
-			if(PlayMng.GetInstance.getPlayMode() == PlayMng.PLAY_MODE.eSINGLE)
+			if(PlayMng.GetInstance.getPlayMode() == PlayMng.PLAY_MODE.eTOURNAMENT_MODE)
 			{
 				GlobalValue.ms_Tutorial.InsertBit(1);
 				// The flag is cast to int for PlayerPrefs; bits are kept, so both modes can be set
