@@ -120,6 +120,39 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A collider from a mesh's triangles (both faces), for flat shapes such as target rings.</summary>
+	public class MeshCollider : Collider
+	{
+		public Mesh sharedMesh;
+
+		internal override bool Intersect(Vector3 origin, Vector3 dir, float maxDist, out float t, out Vector3 normal)
+		{
+			t = maxDist; normal = Vector3.zero;
+			bool hit = false;
+			if (sharedMesh == null) return false;
+			Vector3[] v = sharedMesh.vertices; int[] tri = sharedMesh.triangles;
+			for (int i = 0; i + 2 < tri.Length; i += 3)
+			{
+				Vector3 a = transform.TransformPoint(v[tri[i]]), b = transform.TransformPoint(v[tri[i + 1]]), c = transform.TransformPoint(v[tri[i + 2]]);
+				Vector3 e1 = b - a, e2 = c - a, p = Vector3.Cross(dir, e2);
+				float det = Vector3.Dot(e1, p);
+				if (Math.Abs(det) < 1e-9f) continue;
+				Vector3 s = origin - a;
+				float u = Vector3.Dot(s, p) / det;
+				if (u < 0 || u > 1) continue;
+				Vector3 q = Vector3.Cross(s, e1);
+				float w = Vector3.Dot(dir, q) / det;
+				if (w < 0 || u + w > 1) continue;
+				float d = Vector3.Dot(e2, q) / det;
+				if (d < 0 || d > t) continue;
+				t = d; hit = true;
+				normal = Vector3.Cross(e1, e2).normalized;
+				if (Vector3.Dot(normal, dir) > 0) normal = -normal;
+			}
+			return hit;
+		}
+	}
+
 	public class Rigidbody : Component
 	{
 		public bool freezeRotation, useGravity = true, isKinematic;
@@ -233,7 +266,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying;
-		public void Play() { isPlaying = true; }
+		public void Play() { isPlaying = true; Debug.Log("[effect] " + name); }
 		public void Stop() { isPlaying = false; }
 	}
 

@@ -301,6 +301,11 @@ namespace UnityEngine
 		/// <summary>Empties the scene and resets the clock, as a fresh launch of the program.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in s_Objects)
+			{
+				g.m_Destroyed = true;
+				foreach (Component c in g.m_Components) c.m_Destroyed = true;
+			}
 			s_Objects.Clear();
 			s_PendingDestroy.Clear();
 			s_FixedAccum = 0;
@@ -356,8 +361,14 @@ namespace UnityEngine
 				{
 					if (m.Name != method) continue;
 					ParameterInfo[] ps = m.GetParameters();
-					if (ps.Length == 0) return m.Invoke(target, null);
-					if (ps.Length == 1) return m.Invoke(target, new object[] { arg });
+					if (ps.Length > 1) continue;
+					try { return m.Invoke(target, ps.Length == 0 ? null : new object[] { arg }); }
+					catch (TargetInvocationException e)
+					{
+						// As the engine does, a script's exception is logged and the frame goes on.
+						Debug.Log("[exception] " + e.InnerException);
+						return null;
+					}
 				}
 			}
 			return null;
