@@ -128,28 +128,40 @@ namespace UnityEngine
 		internal override bool Intersect(Vector3 origin, Vector3 dir, float maxDist, out float t, out Vector3 normal)
 		{
 			t = maxDist; normal = Vector3.zero;
-			bool hit = false;
 			if (sharedMesh == null) return false;
+			// Rays that pass wide of the mesh's bounding sphere are rejected first.
+			float radius = 0;
+			foreach (Vector3 p0 in sharedMesh.vertices) radius = Math.Max(radius, p0.magnitude);
+			Vector3 ls = transform.lossyScale;
+			radius *= Math.Max(Math.Abs(ls.x), Math.Max(Math.Abs(ls.y), Math.Abs(ls.z)));
+			Vector3 toC = transform.position - origin;
+			float along = Mathf.Clamp(Vector3.Dot(toC, dir), 0, maxDist);
+			if ((origin + dir * along - transform.position).sqrMagnitude > radius * radius + 1e-6f) return false;
+			// In the mesh's space: the ray from o along d, where d spans maxDist of world distance.
+			Matrix4x4 w2l = transform.worldToLocalMatrix;
+			Vector3 o = w2l.MultiplyPoint(origin), d = w2l.MultiplyPoint(origin + dir * maxDist) - o;
 			Vector3[] v = sharedMesh.vertices; int[] tri = sharedMesh.triangles;
+			float best = 1; bool hit = false;
 			for (int i = 0; i + 2 < tri.Length; i += 3)
 			{
-				Vector3 a = transform.TransformPoint(v[tri[i]]), b = transform.TransformPoint(v[tri[i + 1]]), c = transform.TransformPoint(v[tri[i + 2]]);
-				Vector3 e1 = b - a, e2 = c - a, p = Vector3.Cross(dir, e2);
+				Vector3 a = v[tri[i]], e1 = v[tri[i + 1]] - a, e2 = v[tri[i + 2]] - a, p = Vector3.Cross(d, e2);
 				float det = Vector3.Dot(e1, p);
-				if (Math.Abs(det) < 1e-9f) continue;
-				Vector3 s = origin - a;
+				if (Math.Abs(det) < 1e-12f) continue;
+				Vector3 s = o - a;
 				float u = Vector3.Dot(s, p) / det;
 				if (u < 0 || u > 1) continue;
 				Vector3 q = Vector3.Cross(s, e1);
-				float w = Vector3.Dot(dir, q) / det;
+				float w = Vector3.Dot(d, q) / det;
 				if (w < 0 || u + w > 1) continue;
-				float d = Vector3.Dot(e2, q) / det;
-				if (d < 0 || d > t) continue;
-				t = d; hit = true;
-				normal = Vector3.Cross(e1, e2).normalized;
-				if (Vector3.Dot(normal, dir) > 0) normal = -normal;
+				float k = Vector3.Dot(e2, q) / det;
+				if (k < 0 || k > best) continue;
+				best = k; hit = true;
+				normal = transform.rotation * Vector3.Cross(e1, e2).normalized;
 			}
-			return hit;
+			if (!hit) return false;
+			t = best * maxDist;
+			if (Vector3.Dot(normal, dir) > 0) normal = -normal;
+			return true;
 		}
 	}
 

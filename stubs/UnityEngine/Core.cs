@@ -296,7 +296,11 @@ namespace UnityEngine
 		static bool s_Loading;
 		static float s_FixedAccum;
 
-		internal static List<GameObject> Live() { return s_Objects.FindAll(g => !g.m_Destroyed); }
+		internal static List<GameObject> Live()
+		{
+			s_Objects.RemoveAll(g => g.m_Destroyed);
+			return s_Objects;
+		}
 
 		/// <summary>Empties the scene and resets the clock, as a fresh launch of the program.</summary>
 		public static void Reset()
@@ -353,25 +357,30 @@ namespace UnityEngine
 			}
 		}
 
+		static Dictionary<(Type, string), (MethodInfo, int)> s_Methods = new Dictionary<(Type, string), (MethodInfo, int)>();
+
+		static (MethodInfo, int) Method(Type type, string method)
+		{
+			(MethodInfo, int) found;
+			if (s_Methods.TryGetValue((type, method), out found)) return found;
+			for (Type t = type; t != null && t != typeof(Object) && found.Item1 == null; t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (m.Name == method && m.GetParameters().Length <= 1) { found = (m, m.GetParameters().Length); break; }
+			s_Methods[(type, method)] = found;
+			return found;
+		}
+
 		internal static object Call(object target, string method, object arg)
 		{
-			for (Type t = target.GetType(); t != null && t != typeof(Object); t = t.BaseType)
+			(MethodInfo m, int args) = Method(target.GetType(), method);
+			if (m == null) return null;
+			try { return m.Invoke(target, args == 0 ? null : new object[] { arg }); }
+			catch (TargetInvocationException e)
 			{
-				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (m.Name != method) continue;
-					ParameterInfo[] ps = m.GetParameters();
-					if (ps.Length > 1) continue;
-					try { return m.Invoke(target, ps.Length == 0 ? null : new object[] { arg }); }
-					catch (TargetInvocationException e)
-					{
-						// As the engine does, a script's exception is logged and the frame goes on.
-						Debug.Log("[exception] " + e.InnerException);
-						return null;
-					}
-				}
+				// As the engine does, a script's exception is logged and the frame goes on.
+				Debug.Log("[exception] " + e.InnerException);
+				return null;
 			}
-			return null;
 		}
 
 		static List<MonoBehaviour> Behaviours()
@@ -389,11 +398,11 @@ namespace UnityEngine
 			return l;
 		}
 
-		static void Each(string message, bool needEnabled)
+		static void Each(List<MonoBehaviour> all, string message)
 		{
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in all)
 			{
-				if (b.m_Destroyed || !b.gameObject.activeInHierarchy || (needEnabled && !b.enabled)) continue;
+				if (b.m_Destroyed || !b.enabled || !b.gameObject.activeInHierarchy) continue;
 				if (!b.m_Started) { b.m_Started = true; Call(b, "Start", null); }
 				if (b.enabled && !b.m_Destroyed) Call(b, message, null);
 			}
@@ -402,26 +411,29 @@ namespace UnityEngine
 		/// <summary>One frame of the player loop, <paramref name="dt"/> seconds of real time.</summary>
 		public static void Step(float dt)
 		{
+			List<MonoBehaviour> all = Behaviours();
 			float scaled = dt * Time.timeScale;
 			s_FixedAccum += scaled;
 			while (s_FixedAccum >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0)
 			{
 				s_FixedAccum -= Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
-				Each("FixedUpdate", true);
+				Each(all, "FixedUpdate");
 			}
 			Time.deltaTime = scaled;
 			Time.time += scaled;
 			Time.realtimeSinceStartup += dt;
 			Time.frameCount++;
-			Each("Update", true);
-			foreach (MonoBehaviour b in Behaviours())
+			Each(all, "Update");
+			foreach (MonoBehaviour b in all)
 			{
+				if (b.m_Routines.Count == 0 || b.m_Destroyed || !b.gameObject.activeInHierarchy) continue;
 				foreach (MonoBehaviour.Routine r in b.m_Routines.ToArray())
 					if (!r.done && Time.time >= r.resumeAt) b.Advance(r);
 			}
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in all)
 			{
+				if (b.m_Invokes.Count == 0 || b.m_Destroyed || !b.gameObject.activeInHierarchy) continue;
 				List<KeyValuePair<string, float>> due = b.m_Invokes.FindAll(p => p.Value <= Time.time);
 				foreach (KeyValuePair<string, float> p in due)
 				{
@@ -429,7 +441,7 @@ namespace UnityEngine
 					Call(b, p.Key, null);
 				}
 			}
-			Each("LateUpdate", true);
+			Each(all, "LateUpdate");
 			foreach (Object o in s_PendingDestroy.ToArray()) DestroyNow(o);
 			s_PendingDestroy.Clear();
 			Input.EndFrame();

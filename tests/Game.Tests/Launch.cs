@@ -29,5 +29,18 @@ public class Launch
 	public bool Printed(string text) { return Debug.Output.Any(l => l.Contains(text)); }
 	public int Count(string text) { return Debug.Output.Count(l => l.Contains(text)); }
 	public string Show(string name) { return Host.Show(name); }
+	/// <summary>Plays as a player would: aims when the bow is ready and lets go half a second later.</summary>
+	public void Play(Func<bool> until, float maxSeconds)
+	{
+		BowAim aim = (BowAim)UnityEngine.Object.FindObjectOfType(typeof(BowAim));
+		float held = -1;
+		for (float t = 0; t < maxSeconds && !until(); t += Host.FrameTime)
+		{
+			if (held < 0 && aim.enabled && Input.touchCount == 0) { Input.TouchDown(new Vector2(240, 200)); held = 0; }
+			else if (held >= 0 && (held += Host.FrameTime) >= 0.5f) { Input.TouchUp(); held = -1; }
+			Host.Step();
+		}
+	}
+
 	public void NoException() { Assert.DoesNotContain(Debug.Output, l => l.StartsWith("[exception]")); }
 }
