@@ -14,6 +14,8 @@ namespace Example
 		public Host(string dataDir, int seed, string scene)
 		{
 			Application.persistentDataPath = dataDir;
+			// The project folder, where the text file tools read and write.
+			Environment.CurrentDirectory = AppContext.BaseDirectory;
 			ExampleScene.Build(scene);
 			UnityEngine.Random.seed = seed;
 		}

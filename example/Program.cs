@@ -13,7 +13,7 @@ namespace Example
 			string scene = "main";
 			for (int i = 0; i + 1 < args.Length; i += 2)
 			{
-				if (args[i] == "--data") data = args[i + 1];
+				if (args[i] == "--data") data = Path.GetFullPath(args[i + 1]);
 				else if (args[i] == "--seed") seed = int.Parse(args[i + 1]);
 				else if (args[i] == "--scene") scene = args[i + 1];
 			}

@@ -10,12 +10,16 @@ using Xunit;
 /// <summary>Launches the example's scene in a data folder of its own, as a player starts the game.</summary>
 public class Launch
 {
-	public readonly string Data;
+	public readonly string Data, Scene;
 	public Host Host;
 
 	public Launch(string data = null, string scene = "main", int seed = 1)
 	{
+		Scene = scene;
 		Data = data ?? Path.Combine(Path.GetTempPath(), "archery-test-" + Guid.NewGuid().ToString("N"));
+		// A new process starts with the game's statics at their initial values.
+		foreach (Type type in typeof(PlayMng).Assembly.GetTypes())
+			if (type.TypeInitializer != null && !type.IsGenericTypeDefinition) type.TypeInitializer.Invoke(null, null);
 		Debug.Echo = false;
 		Debug.Output.Clear();
 		Host = new Host(Data, seed, scene);
@@ -23,7 +27,7 @@ public class Launch
 	}
 
 	/// <summary>The same data folder, started again.</summary>
-	public Launch Restart() { return new Launch(Data); }
+	public Launch Restart() { return new Launch(Data, Scene); }
 
 	public void Run(params string[] commands) { foreach (string c in commands) Host.Execute(c); }
 	public bool Printed(string text) { return Debug.Output.Any(l => l.Contains(text)); }
