@@ -17,9 +17,12 @@ public class Launch
 	{
 		Scene = scene;
 		Data = data ?? Path.Combine(Path.GetTempPath(), "archery-test-" + Guid.NewGuid().ToString("N"));
-		// A new process starts with the game's statics at their initial values.
-		foreach (Type type in typeof(PlayMng).Assembly.GetTypes())
-			if (type.TypeInitializer != null && !type.IsGenericTypeDefinition) type.TypeInitializer.Invoke(null, null);
+		// A new process starts with the game's statics at the values their declarations give.
+		GlobalValue.ms_Vibration = GlobalValue.ms_Touch = true;
+		GlobalValue.ms_SFXVolume = GlobalValue.ms_BGMVolume = 0.7f;
+		AdvertisementManager.IsAdvVisible = AdvertisementManager.m_adShowing = false;
+		cTarget.ms_bHited = false;
+		cBow.m_ChangeCamera = true;
 		Debug.Echo = false;
 		Debug.Output.Clear();
 		Host = new Host(Data, seed, scene);
