@@ -151,6 +151,7 @@ namespace Example
 			{
 				GameObject e = Obj(n, fx, "EFFECT_EMIT");
 				e.AddComponent<ParticleSystem>();
+				e.AddComponent<ParticleEmitter>().maxEnergy = 0.5f;
 			}
 		}
 

@@ -62,3 +62,23 @@ public class BaseObject : MonoBehaviour
 	{
 	}
 }
+
+/// <summary>
+/// The buttons of one XML screen by id.
+/// </summary>
+public class BaseObjectTable
+{
+	System.Collections.Generic.Dictionary<int, BaseObject> m_Nodes = new System.Collections.Generic.Dictionary<int, BaseObject>();
+
+	public void Bind(int id, GameObject parent, XmlWrapper node, string key)
+	{
+		m_Nodes[id] = BaseObject.Bind(parent, node, key);
+	}
+
+	public BaseObject Get(int id)
+	{
+		BaseObject node = null;
+		m_Nodes.TryGetValue(id, out node);
+		return node;
+	}
+}

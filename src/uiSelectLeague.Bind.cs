@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public partial class uiSelectLeague
@@ -12,17 +11,9 @@ public partial class uiSelectLeague
 		bt_SelectLeagueBack,
 	}
 
-	Dictionary<int, BaseObject> m_Nodes = new Dictionary<int, BaseObject>();
+	BaseObjectTable m_Nodes = new BaseObjectTable();
 
-	void BindObject(int id, GameObject parent, XmlWrapper node, string key)
-	{
-		m_Nodes[id] = BaseObject.Bind(parent, node, key);
-	}
+	void BindObject(int id, GameObject parent, XmlWrapper node, string key) { m_Nodes.Bind(id, parent, node, key); }
 
-	BaseObject GetNode(int id)
-	{
-		BaseObject node = null;
-		m_Nodes.TryGetValue(id, out node);
-		return node;
-	}
+	BaseObject GetNode(int id) { return m_Nodes.Get(id); }
 }
