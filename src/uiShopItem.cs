@@ -107,8 +107,8 @@ public class uiShopItem : MonoBehaviour {
 					}
 					else
 					{
-						// The item is passed to the modal box, which is expected to reach onYes on
-						// confirm.
+						// The item is passed to the modal box, whose Yes buys and equips it
+						// (MESSAGE_BOX_ID.ePURCHASE_BOW).
 						UIMng.GetInstance.showModalBox("Buy Item?", (int)MESSAGE_BOX_ID.ePURCHASE_BOW, selectItem);
 						Debug.Log(this.gameObject.name);
 					}
