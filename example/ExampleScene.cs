@@ -234,6 +234,8 @@ namespace Example
 			GameObject root = Obj(name, null, tag);
 			cBow bow = root.AddComponent<cBow>();
 			bow.m_MyPlayer = mine;
+			// The shot goes by itself when the 10 s countdown runs out.
+			bow.m_LimitPushTime = 10;
 			bow.m_tmArrow = arrow.transform;
 			bow.m_sndPush = Snd("snd_Push"); bow.m_sndFire = Snd("snd_Fire"); bow.m_sndVictroy = Snd("snd_Victory");
 			bow.m_sndLose = Snd("snd_Lose"); bow.m_sndClear = Snd("snd_Clear"); bow.m_snd3Limit = Snd("snd_3Limit");
