@@ -57,7 +57,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		/// <summary>Ray against the collider in its local space: distance along the ray and the hit's normal.</summary>
 		internal virtual bool Intersect(Vector3 origin, Vector3 dir, float maxDist, out float t, out Vector3 normal) { t = 0; normal = Vector3.zero; return false; }
 	}
@@ -174,7 +173,6 @@ namespace UnityEngine
 	}
 
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 
 	public class Material : Object
 	{
@@ -191,7 +189,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public bool castShadows = true;
 		public Material material { get { return m_Material ?? (m_Material = new Material { name = name }); } set { m_Material = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
@@ -255,7 +252,6 @@ namespace UnityEngine
 		public float fieldOfView = 60, orthographicSize = 5;
 		public int cullingMask = -1;
 		public float[] layerCullDistances = new float[32];
-		public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g ? g.GetComponentInChildren<Camera>() : null; } }
 	}
 
 	public class Animation : Behaviour

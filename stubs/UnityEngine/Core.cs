@@ -35,7 +35,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Scene.Clone(original, position, rotation); }
 
 		public static void Destroy(Object obj) { if (obj) Scene.s_PendingDestroy.Add(obj); }
-		public static void Destroy(Object obj, float t) { Destroy(obj); }
 		public static void DestroyImmediate(Object obj) { Scene.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj) { }
 
@@ -132,11 +131,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components) if (!c.m_Destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() where T : Component
 		{
 			List<T> l = new List<T>();
@@ -282,10 +276,6 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { m_Invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
 		public void CancelInvoke() { m_Invokes.Clear(); }
-		public void CancelInvoke(string methodName) { m_Invokes.RemoveAll(p => p.Key == methodName); }
-		public bool IsInvoking(string methodName) { return m_Invokes.Exists(p => p.Key == methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	/// <summary>The host's side of the engine: the scene's objects and the player loop.</summary>
@@ -422,8 +412,6 @@ namespace UnityEngine
 			}
 			Time.deltaTime = scaled;
 			Time.time += scaled;
-			Time.realtimeSinceStartup += dt;
-			Time.frameCount++;
 			Each(all, "Update");
 			foreach (MonoBehaviour b in all)
 			{

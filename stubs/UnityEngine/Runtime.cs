@@ -8,17 +8,15 @@ using System.IO;
 namespace UnityEngine
 {
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
 	public static class Time
 	{
-		public static float time, deltaTime, realtimeSinceStartup;
+		public static float time, deltaTime;
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1;
-		public static int frameCount;
-		internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { time = deltaTime = 0; timeScale = 1; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -27,11 +25,10 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Menu = 319, Home = 278 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	/// <summary>Input as the host sets it: one finger, keys pressed for one frame, the accelerometer.</summary>
 	public static class Input
@@ -55,7 +52,6 @@ namespace UnityEngine
 		{
 			if (s_Down && s_Touch.phase != TouchPhase.Ended)
 			{
-				s_Touch.deltaPosition = position - s_Touch.position;
 				s_Touch.position = position;
 				s_Touch.phase = TouchPhase.Moved;
 				return;
@@ -68,7 +64,6 @@ namespace UnityEngine
 		public static void PressKey(string name) { s_KeysDown.Add(name.ToLowerInvariant()); }
 
 		public static bool GetKeyDown(string name) { return s_KeysDown.Contains(name.ToLowerInvariant()); }
-		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(key.ToString()); }
 		public static bool GetKeyUp(string name) { return GetKeyDown(name); }
 		public static bool GetKeyUp(KeyCode key) { return GetKeyDown(key.ToString()); }
 
@@ -78,7 +73,6 @@ namespace UnityEngine
 			if (!s_Down) return;
 			if (s_Touch.phase == TouchPhase.Ended) s_Down = false;
 			else s_Touch.phase = TouchPhase.Stationary;
-			s_Touch.deltaPosition = Vector2.zero;
 		}
 	}
 
@@ -156,7 +150,6 @@ namespace UnityEngine
 			if (Echo) Console.WriteLine(s);
 		}
 		public static void LogError(object message) { Log("[error] " + message); }
-		public static void LogWarning(object message) { Log("[warning] " + message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 

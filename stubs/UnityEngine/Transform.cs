@@ -1,21 +1,18 @@
 // Stand-in for the game engine's Transform: a parent/child hierarchy with local position,
 // rotation and scale, and the world pose derived from it.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_Parent;
 		internal List<Transform> m_Children = new List<Transform>();
 		internal Vector3 m_LocalPosition = Vector3.zero;
 		internal Quaternion m_LocalRotation = Quaternion.identity;
 		internal Vector3 m_LocalScale = Vector3.one;
-
-		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
 		public Transform parent
 		{
@@ -35,11 +32,6 @@ namespace UnityEngine
 		public int childCount { get { return m_Children.Count; } }
 		public Transform GetChild(int index) { return m_Children[index]; }
 		public void DetachChildren() { foreach (Transform c in m_Children.ToArray()) c.parent = null; }
-		public Transform Find(string name)
-		{
-			foreach (Transform c in m_Children) if (c.name == name) return c;
-			return null;
-		}
 
 		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
 		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
@@ -59,8 +51,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
