@@ -16,7 +16,7 @@ public static class AdvertisementManager {
         IntPtr actStatic = AndroidJNI.GetStaticFieldID(actClass, "currentActivity", "Landroid/app/Activity;");
         IntPtr actObj = AndroidJNI.GetStaticObjectField(actClass, actStatic);
 
-        IntPtr objClass = AndroidJNI.FindClass("com.Test/AdmobTestActivity");
+        IntPtr objClass = AndroidJNI.FindClass("com/Test/AdmobTestActivity");
         IntPtr methodID = AndroidJNI.GetMethodID(objClass, "EnableAds", "()V");
 
         if (AndroidJNI.IsInstanceOf(actObj, objClass) == true)
@@ -25,6 +25,10 @@ public static class AdvertisementManager {
             AndroidJNI.CallVoidMethod(actObj, methodID, args);
             IsAdvVisible = true;
         }
+
+        AndroidJNI.DeleteLocalRef(objClass);
+        AndroidJNI.DeleteLocalRef(actObj);
+        AndroidJNI.DeleteLocalRef(actClass);
     }
 
     public static void DisableAds()
@@ -34,7 +38,7 @@ public static class AdvertisementManager {
         IntPtr actStatic = AndroidJNI.GetStaticFieldID(actClass, "currentActivity", "Landroid/app/Activity;");
         IntPtr actObj = AndroidJNI.GetStaticObjectField(actClass, actStatic);
 
-        IntPtr objClass = AndroidJNI.FindClass("com.Test/AdmobTestActivity");
+        IntPtr objClass = AndroidJNI.FindClass("com/Test/AdmobTestActivity");
         IntPtr methodID = AndroidJNI.GetMethodID(objClass, "DisableAds", "()V");
 
         if (AndroidJNI.IsInstanceOf(actObj, objClass) == true)
@@ -43,6 +47,10 @@ public static class AdvertisementManager {
             AndroidJNI.CallVoidMethod(actObj, methodID, args);
             IsAdvVisible = false;
         }
+
+        AndroidJNI.DeleteLocalRef(objClass);
+        AndroidJNI.DeleteLocalRef(actObj);
+        AndroidJNI.DeleteLocalRef(actClass);
     }
 
     public static void HideAds()
@@ -52,7 +60,7 @@ public static class AdvertisementManager {
         IntPtr actStatic = AndroidJNI.GetStaticFieldID(actClass, "currentActivity", "Landroid/app/Activity;");
         IntPtr actObj = AndroidJNI.GetStaticObjectField(actClass, actStatic);
 
-        IntPtr objClass = AndroidJNI.FindClass("com.Test/AdmobTestActivity");
+        IntPtr objClass = AndroidJNI.FindClass("com/Test/AdmobTestActivity");
         IntPtr methodID = AndroidJNI.GetMethodID(objClass, "HideAdv", "()V");
 
         if (AndroidJNI.IsInstanceOf(actObj, objClass) == true)
@@ -61,6 +69,10 @@ public static class AdvertisementManager {
             AndroidJNI.CallVoidMethod(actObj, methodID, args);
             IsAdvVisible = false;
         }
+
+        AndroidJNI.DeleteLocalRef(objClass);
+        AndroidJNI.DeleteLocalRef(actObj);
+        AndroidJNI.DeleteLocalRef(actClass);
     }
 
     public static void ShowAds()
@@ -70,7 +82,7 @@ public static class AdvertisementManager {
         IntPtr actStatic = AndroidJNI.GetStaticFieldID(actClass, "currentActivity", "Landroid/app/Activity;");
         IntPtr actObj = AndroidJNI.GetStaticObjectField(actClass, actStatic);
 
-        IntPtr objClass = AndroidJNI.FindClass("com.Test/AdmobTestActivity");
+        IntPtr objClass = AndroidJNI.FindClass("com/Test/AdmobTestActivity");
         IntPtr methodID = AndroidJNI.GetMethodID(objClass, "ShowAdv", "()V");
 
         if (AndroidJNI.IsInstanceOf(actObj, objClass) == true)
@@ -79,5 +91,9 @@ public static class AdvertisementManager {
             AndroidJNI.CallVoidMethod(actObj, methodID, args);
             IsAdvVisible = true;
         }
+
+        AndroidJNI.DeleteLocalRef(objClass);
+        AndroidJNI.DeleteLocalRef(actObj);
+        AndroidJNI.DeleteLocalRef(actClass);
     }
 }

@@ -30,7 +30,7 @@ public class BgmMng : MonoBehaviour {
         DontDestroyOnLoad(this);        
     }
 
-    public void OnAppicationQuit()
+    public void OnApplicationQuit()
     {
         m_Instance = null;
     }

@@ -42,6 +42,7 @@ public class CArrow : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         m_AttachDummy = Util.findRecursive(transform, "AttachPos");
+        m_NowPos = m_AttachDummy.transform.position;
 
         m_sndColl.volume = GlobalValue.ms_SFXVolume;
 	}

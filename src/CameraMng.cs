@@ -49,7 +49,7 @@ public class CameraMng : MonoBehaviour {
         m_OrthoSize = uiCamera.orthographicSize;
     }
 
-    public void OnAppicationQuit()
+    public void OnApplicationQuit()
     {
         m_Instance = null;
     }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class EffectMng : MonoBehaviour {
 	
@@ -27,16 +28,17 @@ public class EffectMng : MonoBehaviour {
 		DontDestroyOnLoad(this);
 	}
 	
-	public void OnAppicationQuit()
+	public void OnApplicationQuit()
 	{
 		m_Instance = null;
 	}
 	
 	private GameObject[] m_arEffect;
+	private Dictionary<ParticleEmitter, int> m_EmitSerial = new Dictionary<ParticleEmitter, int>();
 	// Use this for initialization
 	void Start () {
-		// Effects are gathered once by tag at start, so effect objects created later are never
-		// found.
+		// Effects are gathered by tag at start (or at the first call before it), and again once one
+		// of them is gone with the scene that held it.
 		m_arEffect = GameObject.FindGameObjectsWithTag("EFFECT_EMIT");
 	}
 	
@@ -47,6 +49,8 @@ public class EffectMng : MonoBehaviour {
 	{
 		if(szName.Length > 0)
 		{
+			if(null == m_arEffect || System.Array.Exists(m_arEffect, e => e == null))
+				m_arEffect = GameObject.FindGameObjectsWithTag("EFFECT_EMIT");
 			foreach(GameObject obj in m_arEffect)
 			{
 				if(obj.name == szName)
@@ -282,11 +286,15 @@ public class EffectMng : MonoBehaviour {
 		
 	/// <summary>
 	/// Waits one full maximum particle lifetime before stopping emission, so each emit call gives a
-	/// burst that long.
+	/// burst that long; a later emit of the same emitter leaves the stop to its own call.
 	/// </summary>
 	IEnumerator disableEmit(ParticleEmitter pe)
 	{
+		int serial;
+		m_EmitSerial.TryGetValue(pe, out serial);
+		m_EmitSerial[pe] = ++serial;
 		yield return new WaitForSeconds(pe.maxEnergy);
-		pe.emit = false;
+		if(m_EmitSerial[pe] == serial)
+			pe.emit = false;
 	}
 }

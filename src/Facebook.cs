@@ -28,7 +28,7 @@ public class Facebook : MonoBehaviour {
 		DontDestroyOnLoad( this ) ;
 	}
 	
-	public void OnAppicationQuit() {
+	public void OnApplicationQuit() {
 		m_Instance = null ;
 	}
 

@@ -40,7 +40,7 @@ public class HitTable : MonoBehaviour {
 		DontDestroyOnLoad(this);
 	}
 
-	public void OnAppicationQuit()
+	public void OnApplicationQuit()
 	{
 		m_Instance = null;
 	}

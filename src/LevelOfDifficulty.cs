@@ -26,7 +26,7 @@ public class LevelOfDifficulty : MonoBehaviour {
 		DontDestroyOnLoad(this);
 	}
 
-	public void OnAppicationQuit()
+	public void OnApplicationQuit()
 	{
 		m_Instance = null;
 	}

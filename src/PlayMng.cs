@@ -132,7 +132,7 @@ public class PlayMng : MonoBehaviour
         }
     }
 
-    public void OnAppicationQuit()
+    public void OnApplicationQuit()
     {
         m_Instance = null;
     }
@@ -437,8 +437,10 @@ public class PlayMng : MonoBehaviour
 
     public void decideChallage()
     {
-        // Shuffles slots 0 to 7. The player's archer is then removed by shifting later entries
-        // left, which frees slot 7 for the boss.
+        // Starts from the eight regular archers and shuffles slots 0 to 7. The player's archer is
+        // then removed by shifting later entries left, which frees slot 7 for the boss.
+        for (int i = 0; i < 8; i++)
+            m_arChallager[i] = i;
         Util.suffle(0, 7, m_arChallager);
 
         for (int i = 0; i < 8; i++)

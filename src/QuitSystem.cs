@@ -28,7 +28,7 @@ public class QuitSystem : MonoBehaviour
 		DontDestroyOnLoad(this);
 	}
 
-	public void OnAppicationQuit()
+	public void OnApplicationQuit()
 	{
 		m_Instance = null;
 	}

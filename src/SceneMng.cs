@@ -47,7 +47,7 @@ public class SceneMng : MonoBehaviour
 
     }
 
-    public void OnAppicationQuit()
+    public void OnApplicationQuit()
     {
         m_Instance = null;
     }

@@ -27,7 +27,7 @@ public class Singleton : MonoBehaviour
 		DontDestroyOnLoad(this);
 	}
 	
-	public void OnAppicationQuit(){
+	public void OnApplicationQuit(){
 		m_Instance = null;
 	}
 }

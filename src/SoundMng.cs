@@ -33,7 +33,7 @@ public class SoundMng : MonoBehaviour
 
     }
 
-    public void OnAppicationQuit()
+    public void OnApplicationQuit()
     {
         m_Instance = null;
     }

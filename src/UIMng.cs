@@ -83,7 +83,7 @@ public class UIMng : MonoBehaviour
         DontDestroyOnLoad(this);
 	}
 
-    public void OnAppicationQuit()
+    public void OnApplicationQuit()
     {
         m_Instance = null;
     }

@@ -532,10 +532,9 @@ public class cBow : MonoBehaviour
         if (m_MyPlayer)
         {
             RaycastHit hit;
-            // Layer 8 only. The mask is passed where Physics.Raycast takes maxDistance, so it acts
-            // as a distance of 256 and no layer filter is applied.
+            // Layer 8 only, at any distance.
             int layerMask = (1 << 8);
-            if (Physics.Raycast(m_camMain.transform.position, m_camMain.transform.forward, out hit, layerMask))
+            if (Physics.Raycast(m_camMain.transform.position, m_camMain.transform.forward, out hit, Mathf.Infinity, layerMask))
             {
                 m_vAim = hit.point;
                 // Shifts the aim point by the wind: direction × power × 1000 × 0.055, so a power
@@ -812,7 +811,7 @@ public class cBow : MonoBehaviour
             if (m_ComboMaxCount <= m_ComboCount)
             {
                 //최대 콤보점수
-                m_ComboMaxCountScore = 10;
+                m_ComboMaxCountScore = score;
                 m_ComboMaxCount = m_ComboCount;
             }
         }

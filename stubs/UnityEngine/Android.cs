@@ -69,12 +69,14 @@ namespace UnityEngine
 			return new IntPtr(i + 1);
 		}
 		public static int AttachCurrentThread() { return 0; }
-		public static IntPtr FindClass(string name) { return Handle("class:" + name); }
+		/// <summary>JNI names a class with slashes: a dotted name is not found.</summary>
+		public static IntPtr FindClass(string name) { return name.Contains(".") ? IntPtr.Zero : Handle("class:" + name); }
 		public static IntPtr GetStaticFieldID(IntPtr clazz, string name, string sig) { return Handle("field:" + name); }
 		public static IntPtr GetStaticObjectField(IntPtr clazz, IntPtr fieldID) { return Handle("activity"); }
 		public static IntPtr GetMethodID(IntPtr clazz, string name, string sig) { return Handle(name); }
 		/// <summary>The activity is an instance of the ad activity class.</summary>
-		public static bool IsInstanceOf(IntPtr obj, IntPtr clazz) { return obj == Handle("activity"); }
+		public static bool IsInstanceOf(IntPtr obj, IntPtr clazz) { return clazz != IntPtr.Zero && obj == Handle("activity"); }
+		public static void DeleteLocalRef(IntPtr obj) { }
 		public static void CallVoidMethod(IntPtr obj, IntPtr methodID, jvalue[] args)
 		{
 			AndroidJavaObject.Activity.Call(s_Names[(int)methodID - 1]);

@@ -92,6 +92,29 @@ public class ToolsTests
 	}
 
 	[Fact]
+	public void EffectsAreFoundBeforeTheManagerStartsAndAfterTheOldOnesAreGone()
+	{
+		Launch game = new Launch(scene: "tools");
+		ParticleEmitter first = Effect("eff_WIN");
+		// No manager in this scene: the first call makes one and emits in the same frame.
+		EffectMng.GetInstance.emitEffect("eff_WIN");
+		Assert.True(first.emit);
+		game.Host.Step();
+		// The effect goes with the scene that held it, and the next scene's own is played.
+		Object.DestroyImmediate(first.gameObject);
+		ParticleEmitter next = Effect("eff_WIN");
+		EffectMng.GetInstance.emitEffect("eff_WIN");
+		Assert.True(next.emit);
+	}
+
+	static ParticleEmitter Effect(string name)
+	{
+		GameObject e = new GameObject(name);
+		e.tag = "EFFECT_EMIT";
+		return e.AddComponent<ParticleEmitter>();
+	}
+
+	[Fact]
 	public void AdsAndAlertsReachThePlugin()
 	{
 		Launch game = new Launch();
