@@ -35,8 +35,8 @@ public class CurvedWall : MonoBehaviour {
 		if(existFilter==null) 
 			CreateWall();
 		else if(existFilter.mesh==null) { //Why does this happen in the editor? Hack Solution!
-			Destroy(wall.GetComponent<MeshRenderer>());
-			Destroy(existFilter);
+			DestroyImmediate(wall.GetComponent<MeshRenderer>());
+			DestroyImmediate(existFilter);
 			CreateWall ();
 		}
 	}
@@ -106,7 +106,7 @@ public class CurvedWall : MonoBehaviour {
 		
 		// Each pass uses points i and i+1 and adds four vertices (ground and top at both points)
 		// and two triangles.
-		for(int i = 3; i<segments-1; i++) {
+		for(int i = 0; i<segments-1; i++) {
 				marker.position = wayPoints[i];
 				vertices[i1] = RayCast(marker); 				//Hit the left corner of road
 				vertices[i1].y += yCurrent; 
@@ -236,8 +236,8 @@ public class CurvedWall : MonoBehaviour {
 			float width = Vector3.Distance(new Vector3(minX, 0, minZ), new Vector3(maxX, 0, minZ));
 			float height = Vector3.Distance(new Vector3(minX, 0f, minZ), new Vector3(minX, 0f, maxZ));
 			
-			float xOffset = (minX<0)? Mathf.Abs(minX):0f; // negative only, positive for planes most times not work!
-			float zOffset = ((minZ<0)? Mathf.Abs(minZ):0);
+			float xOffset = -minX;
+			float zOffset = -minZ;
 			
 			for(int i = 0; i<vertNumbers; i++) {
 				Vector3 vert = mesh.vertices[i];

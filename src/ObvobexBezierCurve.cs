@@ -128,6 +128,7 @@ public class ObvobexBezierCurve : MonoBehaviour
 		if(IsClosed) {
 			int ind=_points.Length-1;
 			Segments[ind]=new Obvobex.BezierCurveSegment(_points[ind],_points[0]);
+			Segments[ind].lengthPrecission=200;
 			Segments[ind].Recalculate();
 			_length+=Segments[ind].length;
 			Segments[ind].DrawSegmentGizmo(GizmoSubdivision);

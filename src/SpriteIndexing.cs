@@ -37,11 +37,11 @@ public class SpriteIndexing : MonoBehaviour {
 			int u = index % _uvTieX;
 			int v = index / _uvTieX;
 			Vector2 offset = new Vector2(u * _size.x, v * _size.y);
-			// With an odd row count the V offset is flipped from the top; for 1 row, index 0 gives
-			// offset (0,1).
+			// With an odd row count the V offset is flipped from the top; for 3 rows, index 0 gives
+			// offset (0,2/3).
 			if(_uvTieY%2 == 1)
 			{
-				offset = new Vector2(u * _size.x, 1f + _size.y-(v * _size.y));
+				offset = new Vector2(u * _size.x, 1f - _size.y-(v * _size.y));
 			}
 	 
 			_myRenderer.material.SetTextureOffset("_MainTex", offset);

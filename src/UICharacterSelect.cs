@@ -55,6 +55,7 @@ public class uiCharacterSelect : MonoBehaviour
 
 		foreach (UIButton it in m_Archer)
 		{
+			it.RemoveInputDelegate(this.eventSelectArcher);
 			it.AddInputDelegate(this.eventSelectArcher);
 		}
 

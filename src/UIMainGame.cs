@@ -223,7 +223,7 @@ public class uiMainGame : MonoBehaviour
 		{
 			m_AGtweenParam1.Clear();
 			m_AGtweenParam1.Add("from", m_ArrowBar.Value);
-			m_AGtweenParam1.Add("to", val);
+			m_AGtweenParam1.Add("to", 1.0f);
 			m_AGtweenParam1.Add("time", ANIMATION_TIME);
 			m_AGtweenParam1.Add("easetype", iTween.EaseType.easeOutCirc);
 			m_AGtweenParam1.Add("onupdate", "tweenArrowGauge");

@@ -27,18 +27,20 @@ public class cTextFileSystem : MonoBehaviour {
 		bool bEnd = m_StreamReader.EndOfStream;
 		char[] token = new char[] { '@' };
 		
-		// parser reads every remaining line, so the logging loop below gets null on its first
-		// ReadLine and exits.
-		parser( token );
-		
-		while(bEnd == false) {
-			m_Text = m_StreamReader.ReadLine();
-			if(m_Text == null) break;
-			Debug.Log(m_Text);
-			bEnd = m_StreamReader.EndOfStream;
+		try {
+			// parser reads every remaining line, so the logging loop below gets null on its first
+			// ReadLine and exits.
+			parser( token );
+			
+			while(bEnd == false) {
+				m_Text = m_StreamReader.ReadLine();
+				if(m_Text == null) break;
+				Debug.Log(m_Text);
+				bEnd = m_StreamReader.EndOfStream;
+			}
+		} finally {
+			m_StreamReader.Close();
 		}
-		
-		m_StreamReader.Close();
 	}
 	
 	void writeFile(string strFileName) {
@@ -103,9 +105,10 @@ public class cTextFileSystem : MonoBehaviour {
 		UTF8Encoding unicode = new UTF8Encoding(true);
 		
 		int nRead;
+		m_Str = string.Empty;
 		while ((nRead = file.Read(byteTemp, 0, byteTemp.Length)) > 0)
 		{
-			// m_Str is static and only appended to, so each log shows all text read since load.
+			// Each log shows all text read from this file so far.
 			m_Str += unicode.GetString( byteTemp, 0, nRead );
 			
 			Debug.Log( m_Str );

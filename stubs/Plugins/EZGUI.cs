@@ -28,7 +28,8 @@ public interface IUIListObject : IUIObject
 public class UIControl : MonoBehaviour, IUIObject
 {
 	EZInputDelegate m_Input;
-	public void AddInputDelegate(EZInputDelegate del) { m_Input -= del; m_Input += del; }
+	public void AddInputDelegate(EZInputDelegate del) { m_Input += del; }
+	public void RemoveInputDelegate(EZInputDelegate del) { m_Input -= del; }
 
 	/// <summary>The host's tap on this control.</summary>
 	public virtual void Tap()

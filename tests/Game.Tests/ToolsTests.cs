@@ -32,21 +32,29 @@ public class ToolsTests
 	[Fact]
 	public void TheCurvedWallIsBuiltAlongTheCurveOnTheGround()
 	{
-		new Launch(scene: "tools");
+		Launch game = new Launch(scene: "tools");
 		CurvedWall wall = Object.FindObjectOfType(typeof(CurvedWall)) as CurvedWall;
 		Mesh mesh = wall.wall.GetComponent<MeshFilter>().sharedMesh;
 		ObvobexBezierCurve curve = wall.GetComponent<ObvobexBezierCurve>();
 		Vector3[] points = curve.GetCurvePoints();
 		Assert.Equal(21, points.Length);
-		// Four corners a step, from way point 3 on: ground and top at each end.
+		// Four corners a step, from the first way point on: ground and top at each end.
 		Assert.Equal(0f, mesh.vertices[1].y, 3);
 		Assert.Equal(1f, mesh.vertices[0].y, 3);
-		float[] tops = Enumerable.Range(0, 16).Select(i => mesh.vertices[i * 4 + 3].y).ToArray();
-		Assert.Equal(new float[] { 2, 3, 4, 5, 6, 6, 6, 6, 6, 6, 6, 5, 4, 3, 2, 1 }, tops);
-		Assert.Equal(points[3].x, mesh.vertices[0].x, 3);
+		float[] tops = Enumerable.Range(0, 20).Select(i => mesh.vertices[i * 4 + 3].y).ToArray();
+		Assert.Equal(new float[] { 2, 3, 4, 5, 6, 6, 6, 6, 6, 6, 6, 6, 6, 6, 5, 4, 3, 2, 1, 0 }, tops);
+		Assert.Equal(points[0].x, mesh.vertices[0].x, 3);
 		Assert.Equal(mesh.vertices.Length, mesh.uv2.Length);
 		Assert.Equal(mesh.vertices.Length, mesh.normals.Length);
 		Assert.Equal(new Vector3(0, 0.1f, 0), wall.wall.transform.localPosition);
+
+		// A wall saved with an empty mesh filter is built anew when it wakes.
+		Scene.BeginLoad();
+		CurvedWall copy = ((GameObject)Object.Instantiate(wall.gameObject)).GetComponent<CurvedWall>();
+		copy.wall.GetComponent<MeshFilter>().sharedMesh = null;
+		Scene.EndLoad();
+		game.Host.Step();
+		Assert.Equal(mesh.vertices, copy.wall.GetComponent<MeshFilter>().sharedMesh.vertices);
 	}
 
 	[Fact]
@@ -158,5 +166,12 @@ public class ToolsTests
 		Material sheet = GameObject.Find("SpriteSheet").GetComponent<MeshRenderer>().material;
 		Assert.Equal(new Vector2(0.25f, 0.5f), sheet.mainTextureOffset);
 		Assert.Equal(new Vector2(0.25f, 0.5f), sheet.mainTextureScale);
+		// On a sheet of three rows, index 0 is the top row's first cell.
+		GameObject rows = new GameObject("ThreeRows");
+		Material cells = rows.AddComponent<MeshRenderer>().material;
+		SpriteIndexing si = rows.AddComponent<SpriteIndexing>();
+		si._uvTieX = 4; si._uvTieY = 3; si.m_Index = 0;
+		game.Host.Step();
+		Assert.Equal(2f / 3, cells.mainTextureOffset.y, 4);
 	}
 }
