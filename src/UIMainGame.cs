@@ -230,7 +230,7 @@ public class uiMainGame : MonoBehaviour
 			m_AGtweenParam1.Add("onComplete", "tweenCompleteArrowGauge");
 			m_AGtweenParam1.Add("onCompleteparams", lap_gauge);
 
-			iTween.ValueTo(base.gameObject, m_AGtweenParam1);
+			iTween.ValueTo(gameObject, m_AGtweenParam1);
 		}
 		else
 		{
@@ -241,7 +241,7 @@ public class uiMainGame : MonoBehaviour
 			m_AGtweenParam2.Add("easetype", iTween.EaseType.easeOutCirc);
 			m_AGtweenParam2.Add("onupdate", "tweenArrowGauge");
 
-			iTween.ValueTo(base.gameObject, m_AGtweenParam2);
+			iTween.ValueTo(gameObject, m_AGtweenParam2);
 		}
 	}
 
@@ -267,7 +267,7 @@ public class uiMainGame : MonoBehaviour
 		m_AGtweenParam3.Add("easetype", iTween.EaseType.easeOutCirc);
 		m_AGtweenParam3.Add("onupdate", "tweenArrowGauge");
 
-		iTween.ValueTo(base.gameObject, m_AGtweenParam3);
+		iTween.ValueTo(gameObject, m_AGtweenParam3);
 	}
 
 	public void setStageNum(int stageNum)

@@ -104,7 +104,7 @@ public class uiMessageBox : MonoBehaviour
 
 	public void hideModalBox()
 	{
-		base.gameObject.SetActiveRecursively(false);
+		gameObject.SetActiveRecursively(false);
 		Time.timeScale = 1;
 
 		return;
