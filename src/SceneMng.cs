@@ -101,13 +101,11 @@ public class SceneMng : MonoBehaviour
                 // later ones offer to return to the menu.
                 if (m_PlayScene < PLAY_SCENE.MAINGAME_SCENE)
                 {
-                    // The id passed to the message box tells which prompt it is: 0 for exit, 1 for
-                    // return to the menu.
-                    UIMng.GetInstance.showModalBox("Exit Game?", 0, null);
+                    UIMng.GetInstance.showModalBox("Exit Game?", (int)MESSAGE_BOX_ID.eEXIT, null);
                 }
                 else
                 {
-                    UIMng.GetInstance.showModalBox("Return Main Menu?", 1, null);
+                    UIMng.GetInstance.showModalBox("Return Main Menu?", (int)MESSAGE_BOX_ID.eRETURN, null);
                 }
             }
 

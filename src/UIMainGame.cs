@@ -78,7 +78,7 @@ public class uiMainGame : MonoBehaviour
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
 		{
 			Debug.Log("eventPause - TAP");
-			UIMng.GetInstance.showModalBox("Return Main Menu?", 1, null);
+			UIMng.GetInstance.showModalBox("Return Main Menu?", (int)MESSAGE_BOX_ID.eRETURN, null);
 		}
 
 		return;

@@ -112,7 +112,7 @@ public class uiMainMenu : MonoBehaviour
 	{
 		if  (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
 		{
-			UIMng.GetInstance.showModalBox("Exit Game?", 0, null);
+			UIMng.GetInstance.showModalBox("Exit Game?", (int)MESSAGE_BOX_ID.eEXIT, null);
 		}
 
 		return;

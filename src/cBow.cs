@@ -776,9 +776,8 @@ public class cBow : MonoBehaviour
 
     public void setScore(int setNum, int turn, int score)
     {
-        // The default play mode records set scores; any other mode uses challenge scoring with the
-        // combo multiplier.
-        if(default(PlayMng.PLAY_MODE) == PlayMng.GetInstance.getPlayMode())
+        // Tournament mode records set scores; challenge mode scores with the combo multiplier.
+        if(PlayMng.PLAY_MODE.eTOURNAMENT_MODE == PlayMng.GetInstance.getPlayMode())
         {
             m_Score[setNum][turn] = score;
             if (m_MyPlayer)
