@@ -36,6 +36,6 @@ public class AndroidManager : MonoBehaviour
 	}
     public void onResume(string empty )
     {
-        Screen.SetResolution( Screen.width , (int)( (float)Screen.width/480f*800f) ,true );
+        Screen.SetResolution( Screen.width , (int)( Screen.width/480f*800f) ,true );
     }
 }

@@ -30,18 +30,18 @@ public class CameraLayersDistance : MonoBehaviour {
 	/// mask.
 	/// </summary>
 	LayerMask CampareLayers (LayerMask mask){
-		LayerMask toCallDestroyingObjects = (LayerMask) camera.cullingMask;
+		LayerMask resultMask = camera.cullingMask;
 		for(int i=0; i< 32; i++){
 			if(mask == (mask | (1 << i))) {
-				if(toCallDestroyingObjects != (toCallDestroyingObjects | (1 << i))){
-					toCallDestroyingObjects =  (LayerMask) ((int)toCallDestroyingObjects + (int)Mathf.Pow ( 2 , i) ); //Adding by hand the layer witch is deprecated
+				if(resultMask != (resultMask | (1 << i))){
+					resultMask = resultMask + (int)Mathf.Pow ( 2 , i); //Adding by hand the layer witch is deprecated
 				}
 			} else
-			if(toCallDestroyingObjects == (toCallDestroyingObjects | (1 << i))) {
-				toCallDestroyingObjects =  (LayerMask) ((int)toCallDestroyingObjects - (int)Mathf.Pow( 2, i) ); //It's exessive
+			if(resultMask == (resultMask | (1 << i))) {
+				resultMask = resultMask - (int)Mathf.Pow( 2, i); //It's exessive
 			}
 		}
-		return toCallDestroyingObjects;
+		return resultMask;
 	}
 	
 	public bool HasLayer(int layerID) {

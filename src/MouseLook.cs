@@ -89,19 +89,19 @@ public class MouseLook : MonoBehaviour {
 	                if (tilt_abs_y >= tiltPositiveYAxis) {
 	                    // Maps the band above the threshold to 0..1, e.g. |x| 0.8 with 0.6 gives
 	                    // 0.5.
-	                    tiltValue.y = (float)(tilt_abs_y - tiltPositiveYAxis) / (1.0f-tiltPositiveYAxis);
+	                    tiltValue.y = (tilt_abs_y - tiltPositiveYAxis) / (1.0f-tiltPositiveYAxis);
 	                }
 	                else if(tilt_abs_y <= tiltNegativeYAxis) {
 	                    // Maps the band below the threshold to -1..0, e.g. |x| 0.2 with 0.4 gives
 	                    // -0.5.
-	                    tiltValue.y = (float)-(tiltNegativeYAxis - tilt_abs_y) / tiltNegativeYAxis;
+	                    tiltValue.y = -(tiltNegativeYAxis - tilt_abs_y) / tiltNegativeYAxis;
 	                }
 	            }
 	            
 	            if (Mathf.Abs(tilt.y) >= tiltXAxisMinimum) {
 	                // Past the dead zone, tilt y 0.55 with minimum 0.1 gives -0.5; negative y is
 	                // not offset by the minimum.
-	                tiltValue.x = -(float)(tilt.y - tiltXAxisMinimum) / (1.0f-tiltXAxisMinimum);
+	                tiltValue.x = -(tilt.y - tiltXAxisMinimum) / (1.0f-tiltXAxisMinimum);
 	            }
             }
     	}

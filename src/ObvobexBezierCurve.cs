@@ -152,7 +152,7 @@ public class ObvobexBezierCurve : MonoBehaviour
 		// Example: 3 segments with a subdivision of 20 give 60 equal steps, and 61 points because
 		// both ends are included.
 		int countOfPoints = Segments.Length* GizmoSubdivision;
-		float lengthOfSegments = (float)Length/countOfPoints;
+		float lengthOfSegments = Length/countOfPoints;
 
 		for(int i=0;i<=countOfPoints;i++) {
 			float lengthPosition = i*lengthOfSegments;

@@ -22,7 +22,7 @@ public static class TouchManager
 			Touch touch = Input.GetTouch(i);
 			if (touch.fingerId == finger)
 			{
-				phase = (TouchPhaseEnum)(int)touch.phase;
+				phase = (TouchPhaseEnum)touch.phase;
 				return true;
 			}
 		}

@@ -80,7 +80,7 @@ public class uiChallengeResult : MonoBehaviour
 		m_MaxComboValue.Text = (maxComboCnt).ToString();
 		m_TotalScore.Text = string.Format("{0:N0}", totalScore);
 
-		int get_cynoNix = (int)((float)totalScore * m_GetCynoNixRatio);
+		int get_cynoNix = (int)(totalScore * m_GetCynoNixRatio);
 		if (get_cynoNix > m_GetCynoNixMax)
 		{
 			get_cynoNix = m_GetCynoNixMax;

@@ -55,8 +55,7 @@ public class cBinaryFileSystem
 
 	public void read<T>(ref T obj)
 	{
-		object boxed = obj;
-		obj = (T)readValue(typeof(T), boxed);
+		obj = (T)readValue(typeof(T), obj);
 	}
 
 	public void read(object obj) { readFields(obj); }
